@@ -148,6 +148,32 @@ public class HUD_Manager : MonoBehaviour {
 	/// </summary>
 	public float speed;
 	float currentAngle;
+	
+	/// <summary>
+	/// Picks up the banner and HUD camera scripts and fills the layout tables (906-pixel-wide layout)
+	/// and the phrases.
+	/// </summary>
+	void Start() {
+		replayScript = (objectSwing)replayObj.GetComponent("objectSwing");
+		matchScript = (objectSwing)matchObj.GetComponent("objectSwing");
+		pointScript = (objectSwing)pointObj.GetComponent("objectSwing");
+		scriptCameraHUD = (cameraHUD)CameraHUD.GetComponent("cameraHUD");
+		
+		frases = new string[] {"QUE JOGADA!", "SHOW DE BOLA!", "MANDOU BEM!", "É PONTO!", "QUE CORTADA!",
+							   "DEFESA INCRÍVEL!", "BLOQUEIO PERFEITO!", "A TORCIDA VAI À LOUCURA!", "QUE SAQUE!",
+							   "NA RAÇA!", "FOI POR POUCO!", "JOGO DURO!", "ISSO É VÔLEI!"};
+		
+		// Retratos de 256x420 descansando a 250 (primeira dupla) e 420 pixels (segunda) da borda; os
+		// nomes do placar têm 7 pixels por letra, 12 de altura e descem 2 da linha.
+		xPos = new Vector2[7];
+		textureSizes = new Vector2[7];
+		playerNamesSizes = new Vector4[7];
+		for(int i = 0; i<7; i++) {
+			xPos[i] = new Vector2(250, 420);
+			textureSizes[i] = new Vector2(256, 420);
+			playerNamesSizes[i] = new Vector4(playerNamesText[i].Length*7, 12, 0, 2);
+		}
+	}
 	/// <summary>
 	/// All three banners receive the same sine value, which keeps their swing in phase. The angle
 	/// grows without bound, which only matters at very long run times where float precision drops.
@@ -1435,6 +1461,7 @@ public class HUD_Manager : MonoBehaviour {
 		float mod2 = Mathf.PI/2;
 		float mod3 = Mathf.PI;
 		
+		hexagonosPai.SetActiveRecursively(true);
 		filtroTexture.pixelInset = new Rect(0,0,width, height);	
 		
 		frase.text = frases[Random.Range(0, 13)];
@@ -1495,6 +1522,9 @@ public class HUD_Manager : MonoBehaviour {
 		players1 = true;
 		players2 = true;
 		
+		// Os hexágonos ficam 3 s na tela e saem.
+		yield return new WaitForSeconds(3.0f);
+		StartCoroutine(saiHexagonos());
 	}
 	
 	/// <summary>

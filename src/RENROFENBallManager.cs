@@ -1069,6 +1069,8 @@ public partial class RENROFENBallManager : MonoBehaviour
   public void setTargetPoint(int trgt)
   {
     this.targetT = trgt;
+    // a zona do voo para onde o time foi mandado (CharTouch e PlayerQuase usam positions[zona])
+    GameClass.zona = trgt;
   }
 
   public Transform getBallTransform()

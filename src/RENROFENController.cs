@@ -272,6 +272,43 @@ public class RENROFENController : MonoBehaviour
 	
 	}
 	
+	// Inicializa um jogador controlado pela IA
+	public void Initialize(Transform reference, bool rightSide, int team, int id, Transform ball)
+	{
+		thisTransform = transform;
+		characterController = (CharacterController) GetComponent("CharacterController");
+		// o jogador já é filho do gerenciador do jogo
+		gameManager = (RENROFENGameManager) thisTransform.parent.GetComponent("RENROFENGameManager");
+		movReference = reference;
+		this.rightSide = rightSide;
+		isIA = true;
+		ballTransform = ball;
+		communicator.team = team;
+		communicator.id = id;
+		communicator.jogador = jogador;
+		communicator.precision = precision;
+		waitedTrigger = -1;
+		replay = new Replay(gameObject, 3.0f);
+		replay.limited = true;
+		recordReplay = true;
+		SetFreeValue(true);
+		SetCanMoveValue(true);
+	}
+	
+	// Inicializa um jogador humano: group é o número do jogador humano (1, 2...)
+	public void Initialize(Transform reference, string[] inputNames, bool rightSide, int team, int id, Transform ball, int group)
+	{
+		Initialize(reference, rightSide, team, id, ball);
+		isIA = false;
+		Controls.Initialize(GameClass.gameMode == 1 ? 1 : 2, group, true, 0.5f);
+	}
+	
+	// Troca de quadra
+	public void Initialize(bool rightSide)
+	{
+		this.rightSide = rightSide;
+	}
+	
 	//	Terminar o replay	
 	public void StopReplay ()	{
 		replay.StopReplay ();
@@ -973,8 +1010,9 @@ public class RENROFENController : MonoBehaviour
 	
 	IEnumerator PlayerToque(bool olharDupla, Vector3 duplaPos) 
 	{ 
-		// Waits for timeToAnimate. When duplaPos.y is below 1, the player turns toward the partner
-		// while the animation plays.
+		// Waits for timeToAnimate, which the toque trigger meeting the ball brings. When duplaPos.y
+		// is below 1, the player turns toward the partner while the animation plays.
+		waitedTrigger = 0;
 		while(timeToAnimate == false){
 			yield return true;
 		}
@@ -990,6 +1028,7 @@ public class RENROFENController : MonoBehaviour
 			}
 			yield return true;
 		}
+		waitedTrigger = -1;
 	}
 	
 	
@@ -1034,6 +1073,7 @@ public class RENROFENController : MonoBehaviour
 	
 	IEnumerator PlayerManchete(bool olharDupla, Vector3 duplaPos) 
 	{ 
+		waitedTrigger = 1;
 		while(timeToAnimate == false){
 				yield return true;
 			}
@@ -1050,6 +1090,7 @@ public class RENROFENController : MonoBehaviour
 			
 			yield return true;
 		}
+		waitedTrigger = -1;
 	}
 	
 	IEnumerator PlayerPulo() 
@@ -1310,6 +1351,17 @@ public class RENROFENController : MonoBehaviour
 		
 		SetFreeValue(false);
 		
+		// Com a bola na mão, o humano saca pelos botões (HandleInputs manda para Char) e a IA aperta
+		// sozinha um saque normal para a quadra adversária.
+		serving = true;
+		ballUp = true;
+		changeJumpHeigth = true;
+		SetTimeToAnimateValue(false);
+		SetFreeValue(!isIA);
+		if(isIA){
+			StartCoroutine(PressSpecificButton(1, PlaceToShoot(Random.Range(1, 5), Random.Range(1, 5), GameClass.gameDifficulty)));
+		}
+		
 		while(!timeToAnimate)
 		{	
 			yield return true;	
@@ -1331,6 +1383,9 @@ public class RENROFENController : MonoBehaviour
 		
 		StartCoroutine(LookAtFront());
 		
+		serving = false;
+		ballUp = false;
+		changeJumpHeigth = false;
 		SetCanMoveValue(true);
 		SetFreeValue(true);
 		SetTimeToAnimateValue(false);

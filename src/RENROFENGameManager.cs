@@ -1273,6 +1273,7 @@ public partial class RENROFENGameManager : MonoBehaviour
             {
                 HUD_points[i].text = team[i].points.ToString();
                 Hex_text[i].text = team[i].points.ToString();
+                ((objectSwing)hud.pointObj.GetComponent("objectSwing")).nPoints[i] = team[i].points;
             }
         }
     }
@@ -1328,6 +1329,8 @@ public partial class RENROFENGameManager : MonoBehaviour
                             servePosition = new Vector3(-Mathf.Abs(GameClass.courtRef.x) - 2.0f, 0.0f, serverPosition.z);
                         }
                     }
+
+                    team[GameClass.teamServing].tTransform[team[GameClass.teamServing].charServing].position = servePosition;
 
                     // Runs once per serve. acting stops the serve animation and ball placement
                     // from being repeated, until NewBallPosition or SacarDeNovo clears the flag.
@@ -2041,6 +2044,8 @@ public partial class RENROFENGameManager : MonoBehaviour
 										GameClass.sacando = true;
 										GameClass.riseBall = false;
 										ballManager.Action(10, dados.destino, team[dados.team].touchs, dados.power, dados.precision, dados.jogador);	
+										// o sacador salta atrás da bola lançada
+										team[dados.team].manager[dados.id].PlayerAnimate((int)Actions.Pulo);
 									}									
 								}
 								else
@@ -2234,6 +2239,36 @@ public partial class RENROFENGameManager : MonoBehaviour
         }
     }
     
+    /// <summary>
+    /// The touch a computer character was allowed in Char: it plays the action toward the ball and
+    /// the touch goes on as a triggered one.
+    /// </summary>
+    IEnumerator CharTouch(PlayerCommunication pData, int touchs, int action, int zona)
+    {
+        team[pData.team].manager[pData.id].Action(action, ballManager.ball.positions[zona], new Vector3(0.0f, 1.0f, 0.0f));
+        // The computer aims with the point it chose when pressing (PlaceToShoot).
+        team[pData.team].manager[pData.id].ballDestiny = pData.destino;
+        pData.animation = action;
+        PlayerTouchsTriggered(pData);
+        yield return 0;
+    }
+
+    /// <summary>
+    /// A body trigger met the ball while its action waited for it (pData.animation is the action).
+    /// The character animates, and the ball goes to the partner (WhereToShoot) unless
+    /// PlayerSpecialTouch sends it to the controller's ballDestiny. A second touch in a row by the
+    /// same character is ignored.
+    /// </summary>
+    public void PlayerTouchsTriggered(PlayerCommunication pData)
+    {
+        if (GameClass.inGameState == GameClass.InGameStates.InPlay && GameClass.lastCharTouch != pData.team * 2 + pData.id)
+        {
+            team[pData.team].manager[pData.id].timeToAnimate = true;
+            pData.destino = WhereToShoot(pData, pData.animation);
+            PlayerSpecialTouch(pData, pData.animation);
+        }
+    }
+
     /// <summary>
     /// Each frame, presses the button for a computer character while the ball is 2.2 to 5 above it.
     /// It gives up once the ball is below the character, or after 4 s.

@@ -83,7 +83,7 @@ public class RENROFENMasterManager : MonoBehaviour {
 			// Average for the bar, e.g. three scenes done and two at half gives 4/5 = 0.8.
 			overallProgressGUI = progress/5;
 			
-			if(progress >= 1){
+			if(progress >= 5){
 				ChangeGameState(GameState.MainMenu);
 				break;			
 			}

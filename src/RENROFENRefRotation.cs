@@ -25,6 +25,7 @@ public class RENROFENRefRotation : MonoBehaviour
 
 	public void Activate()
 	{
+		ativo = true;
 		camera.enabled = true;
 		// Depth 5 draws this camera above cameras with lower depth.
 		camera.depth = 5;

@@ -89,6 +89,11 @@ public class loading : MonoBehaviour {
 				GameClass.maxRange = 7;
 				GameClass.maxMatchs = 10;
 			}
+			else
+			{
+				GameClass.maxRange = 6;
+				GameClass.maxMatchs = 6;
+			}
 			// The two players must differ, so player 2 is redrawn until it no longer matches
 			// player 1.
 			while(GameClass.selectedPlayer2 == GameClass.selectedPlayer1)

@@ -5,6 +5,8 @@ public class objectSwing : MonoBehaviour {
 	public float amplitude;
 	public bool startToTheLeft;
 	public float seno;
+	// pontos dos dois times, mantidos pelo RENROFENGameManager (HUD_Manager.saiHexagonos os lê)
+	public int[] nPoints = new int[2];
 		
 	private float modifier;
 	private Transform thisTransform;
