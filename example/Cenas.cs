@@ -175,7 +175,7 @@ public static class Cenas
 		h.nVitoriasVersus = Tt("vitoriasVersus", h.VersusContainer, true);
 		h.NomeJogadores = new GUIText[4];
 		for (int i = 0; i < 4; i++) h.NomeJogadores[i] = Tt("nomeJogador" + i, h.VersusContainer, true);
-		h.VersusContainer.active = false;
+		h.VersusContainer.SetActiveRecursively(false);
 
 		// hexágonos com os nomes e os pontos
 		h.hexagonosPai = Novo("hexagonos", hud);
@@ -198,7 +198,7 @@ public static class Cenas
 		h.placarLeft = Tt("placarEsquerdo", h.hexagonosPai, true);
 		h.placarRight = Tt("placarDireito", h.hexagonosPai, true);
 		jogo.Hex_text = new GUIText[] { h.placarLeft, h.placarRight };
-		h.hexagonosPai.active = false;
+		h.hexagonosPai.SetActiveRecursively(false);
 
 		// tela de derrota
 		h.DerrotaPai = Novo("derrota", hud);
@@ -220,7 +220,7 @@ public static class Cenas
 		h.rankingDerrota = Tt("rankingNaDerrota", h.DerrotaPai, true);
 		h.itensDesbloqueados = new GUITexture[8];
 		for (int i = 0; i < 8; i++) h.itensDesbloqueados[i] = Tx("itemDesbloqueado" + i, h.DerrotaPai, false);
-		h.DerrotaPai.active = false;
+		h.DerrotaPai.SetActiveRecursively(false);
 
 		// câmera do HUD: faixas, logotipo do patrocinador
 		GameObject cameraHud = Novo("CameraHUD");
@@ -248,7 +248,7 @@ public static class Cenas
 		espectador.shadow = Novo("sombraDoEspectador").transform;
 		for (int i = 0; i < 2; i++)
 		{
-			GameObject carro = Novo("carro" + i);
+			GameObject carro = Novo("carro" + i, null, new Vector3(-15.6f, 0.24f, -57.15f));
 			Caixa(carro, new Vector3(0, 0.8f, 0), new Vector3(2, 1.5f, 4), false);
 			for (int r = 0; r < 4; r++) Novo("roda" + r, carro, new Vector3(r < 2 ? -1 : 1, 0.3f, r % 2 == 0 ? 1.4f : -1.4f)).AddComponent<carWheelRotation>();
 			GameObject sensor = Novo("paraChoque", carro, new Vector3(0, 0.8f, 3.2f));

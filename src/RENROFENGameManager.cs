@@ -709,6 +709,9 @@ public partial class RENROFENGameManager : MonoBehaviour
             GameClass.maxMatchs = 6;
             GameClass.maxRange = 6;
         }
+
+        // o torneio recomeça: todas as duplas voltam para a tabela
+        GameClass.matchs = InitializeDeathMatch(GameClass.isSecretPlayerEnabled, GameClass.selectedPlayer1, GameClass.selectedPlayer2);
 		
 		//conta tempo para liberar tela de versus
 		StartCoroutine(RestartGame());

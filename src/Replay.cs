@@ -46,12 +46,14 @@ public class Replay
 	}
 			
 	/// <summary>
-	/// Call once per frame; at least one state must be recorded.
+	/// Call once per frame. With nothing recorded (a player created since the last recording) there
+	/// is nothing to play.
 	/// </summary>
 	public void Play()
 	{
 		timer = 0f;
-		isPlaying = true;
+		isPlaying = statesArray.Count > 0;
+		if(!isPlaying) return;
 		playTimer += Time.deltaTime;
 		
 		// "none" marks a state with no clip to restore.
