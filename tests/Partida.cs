@@ -71,21 +71,30 @@ public class Partida
 
 	public bool Escreveu(string linha) => Saida.ToString().Contains(linha);
 
-	// ponto para o time vencedor, movendo a bola como um voo para o canto da quadra do outro time
-	// longe dos jogadores dele; devolve quando o jogo sai do estado InPlay
-	public void PontoPara(int vencedor)
+	// espera o jogo (o humano saca com "a" quando o saque é dele) e move a bola como um voo que cai em
+	// (x, z); devolve quando o jogo sai do estado InPlay
+	public void Queda(float x, float z)
 	{
 		Assert.True(Ate(() => Estado == GameClass.InGameStates.CallService || Estado == GameClass.InGameStates.InPlay, 30));
-		if (Estado == GameClass.InGameStates.CallService && GameClass.teamServing == 0)
+		TeamClass sacando = Time(GameClass.teamServing);
+		if (Estado == GameClass.InGameStates.CallService && !sacando.isIA[sacando.charServing])
 		{
 			Assert.True(Ate(() => Humano.ballUp, 5));
 			Aperta("a");
 		}
 		Assert.True(Ate(() => Estado == GameClass.InGameStates.InPlay, 10));
-		TeamClass perdedor = Time(1 - vencedor);
-		float z = perdedor.tTransform[0].position.z + perdedor.tTransform[1].position.z > 0 ? -4.3f : 4.3f;
-		Bola.ChangeMovement(new Vector3(perdedor.rightSide ? 8.6f : -8.6f, 7, z), false, false);
+		Bola.ChangeMovement(new Vector3(x, 7, z), false, false);
 		Assert.True(Ate(() => Estado != GameClass.InGameStates.InPlay, 10));
+	}
+
+	// um z do lado da quadra longe dos dois jogadores do time
+	public float LongeDe(int time) => Time(time).tTransform[0].position.z + Time(time).tTransform[1].position.z > 0 ? -4.3f : 4.3f;
+
+	// ponto para o vencedor: a bola cai no canto da quadra do outro time, longe dos jogadores dele
+	public void PontoPara(int vencedor)
+	{
+		Assert.True(Ate(() => Estado == GameClass.InGameStates.CallService || Estado == GameClass.InGameStates.InPlay, 30));
+		Queda(Time(1 - vencedor).rightSide ? 8.6f : -8.6f, LongeDe(1 - vencedor));
 	}
 
 	// leva o humano, pelas setas, para onde a bola vai cair no lado dele e aperta o botão quando ela chega
