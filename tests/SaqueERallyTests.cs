@@ -38,6 +38,7 @@ public class SaqueERallyTests
 	public void UmVooBaixoBateNaRedeEVoltaEUmRasantePassaPorBaixoEDaOPontoAQuemRecebia()
 	{
 		Partida p = new Partida();
+		GameClass.inGameState = GameClass.InGameStates.InPlay;
 		p.Bola.ballTransform.position = new Vector3(-6, 0.5f, 0);
 		p.Bola.ChangeMovement(new Vector3(4, 2, 0), false, false);
 		Assert.True(p.Bola.ball.willHitNet);
@@ -45,6 +46,7 @@ public class SaqueERallyTests
 		Assert.True(p.Bola.ballTransform.position.x < -0.5f);
 
 		p = new Partida();
+		GameClass.inGameState = GameClass.InGameStates.InPlay;
 		p.Bola.ballTransform.position = new Vector3(-6, 0.3f, 0);
 		p.Bola.ChangeMovement(new Vector3(4, 1.2f, 0), false, false);
 		Assert.True(p.Bola.ball.willPassUnderNet);

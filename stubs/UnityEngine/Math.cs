@@ -205,6 +205,8 @@ namespace UnityEngine
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Asin(float f) => (float)Math.Asin(f);
         public static float Max(float a, float b) => a > b ? a : b;
+        public static float MoveTowards(float current, float target, float maxDelta) =>
+            Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
         public static float Min(float a, float b) => a < b ? a : b;
         internal static float Clamp01(float t) => t < 0 ? 0 : t > 1 ? 1 : t;
     }

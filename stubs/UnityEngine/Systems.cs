@@ -282,10 +282,23 @@ namespace UnityEngine
         static HashSet<string> held = new HashSet<string>(), last = new HashSet<string>(), next = new HashSet<string>();
         static bool cleared;
         static Dictionary<string, string[]> axes;
+        static readonly Dictionary<string, float> sensitivity = new Dictionary<string, float>(), values = new Dictionary<string, float>();
 
-        internal static void Reset() { held.Clear(); last.Clear(); next.Clear(); cleared = false; axes = null; }
+        internal static void Reset() { held.Clear(); last.Clear(); next.Clear(); values.Clear(); cleared = false; axes = null; }
         internal static void SetKeys(string[] keys) => next = new HashSet<string>(keys.Select(k => k.ToLowerInvariant()));
-        internal static void NextFrame() { last = held; held = new HashSet<string>(next); cleared = false; }
+
+        // an axis with a sensitivity moves toward the keys' direction at that many units per second
+        internal static void NextFrame()
+        {
+            last = held; held = new HashSet<string>(next); cleared = false;
+            Keys("", null);
+            foreach (var a in axes.Where(a => a.Value.Length > 1))
+            {
+                float target = (held.Contains(a.Value[0]) ? 1 : 0) - (held.Contains(a.Value[1]) ? 1 : 0);
+                values.TryGetValue(a.Key, out var v);
+                values[a.Key] = sensitivity.TryGetValue(a.Key, out var s) ? Mathf.MoveTowards(v, target, s * Time.deltaTime) : target;
+            }
+        }
 
         static bool Now(string key) => !cleared && held.Contains(key);
         static bool Down(string key) => Now(key) && !last.Contains(key);
@@ -293,12 +306,13 @@ namespace UnityEngine
 
         public static bool GetKey(string name) => Now(name.ToLowerInvariant());
         public static bool GetKeyDown(KeyCode key) => Down(key.ToString().ToLowerInvariant());
-        public static void ResetInputAxes() => cleared = true;
+        public static void ResetInputAxes() { cleared = true; values.Clear(); }
 
         public static float GetAxis(string axisName)
         {
             var k = Keys(axisName, "Axis");
-            return (Now(k[0]) ? 1 : 0) - (k.Length > 1 && Now(k[1]) ? 1 : 0);
+            if (k.Length == 1) return Now(k[0]) ? 1 : 0;
+            return cleared ? 0 : values.TryGetValue(axisName, out var v) ? v : 0;
         }
         public static bool GetButton(string buttonName) => Now(Keys(buttonName, "Button")[0]);
         public static bool GetButtonDown(string buttonName) => Down(Keys(buttonName, "Button")[0]);
@@ -316,8 +330,10 @@ namespace UnityEngine
                         int hash = raw.IndexOf('#');
                         var w = (hash >= 0 ? raw.Substring(0, hash) : raw).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                         if (w.Length >= 2) axes[w[0]] = w.Skip(1).Take(2).Select(k => k.ToLowerInvariant()).ToArray();
+                        if (w.Length >= 4) sensitivity[w[0]] = float.Parse(w[3], System.Globalization.CultureInfo.InvariantCulture);
                     }
             }
+            if (kind == null) return null;
             if (axes.TryGetValue(name, out var keys)) return keys;
             throw new ArgumentException("Input " + kind + " " + name + " is not setup.");
         }
