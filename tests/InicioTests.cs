@@ -47,7 +47,8 @@ public class InicioTests
 	[Fact]
 	public void StartGameGuardaDoisJogadoresDiferentesSemOSecretoBloqueado()
 	{
-		Pagina(false).StartGame("6:6:0:0:1:");
+		loading pagina = Pagina(false);
+		Assert.True(System.Threading.Tasks.Task.Run(() => pagina.StartGame("6:6:0:0:1:")).Wait(5000));
 		Assert.NotEqual(GameClass.selectedPlayer1, GameClass.selectedPlayer2);
 		Assert.InRange(GameClass.selectedPlayer1, 0, 5);
 		Assert.InRange(GameClass.selectedPlayer2, 0, 5);

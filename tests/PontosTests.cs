@@ -49,6 +49,7 @@ public class PontosTests
 		Vector3 antes = p.Bola.ballTransform.position;
 		p.Roda(0.5f);
 		Assert.NotEqual(antes, p.Bola.ballTransform.position);
+		Assert.False(p.Escreveu("hide replay"));
 		Assert.False(p.Bola.ball.ballMoving);
 		p.Aperta("a");
 		Assert.True(p.Ate(() => p.Escreveu("hide replay"), 0.2f));
@@ -205,6 +206,9 @@ public class PontosTests
 		Assert.False(cameras[1].enabled);
 		Assert.False(cameras[2 - outra].enabled);
 		Assert.Equal(outra == 0 ? 90 : 270, p.Jogo.referencePlayer.eulerAngles.y, 3);
+		cameras[outra].transform.eulerAngles = new Vector3(0, 45, 0);	// a câmera ativa mantém a sua rotação
+		p.Roda(0.05f);
+		Assert.InRange(Vector3.Distance(((RENROFENRefRotation)cameras[outra].GetComponent("RENROFENRefRotation")).referencialRotation, cameras[outra].transform.eulerAngles), 0, 0.01f);
 		Assert.Equal(0.5f, (outra == 0 ? p.Hud.cam1 : p.Hud.cam2).color.a);
 		Assert.Equal(0.25f, (outra == 0 ? p.Hud.cam2 : p.Hud.cam1).color.a);
 	}

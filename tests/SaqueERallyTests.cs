@@ -58,6 +58,7 @@ public class SaqueERallyTests
 	public void OHumanoSacaComOBotaoA()
 	{
 		Partida p = new Partida();
+		Assert.Equal(-11, p.Humano.transform.position.x, 3);	// 2 m atrás da linha de fundo
 		p.Aperta("a");
 		Assert.True(p.Ate(() => p.Estado == GameClass.InGameStates.InPlay, 2));
 		Assert.Equal(-1, GameClass.lastCharTouch);
@@ -92,6 +93,10 @@ public class SaqueERallyTests
 		Assert.Equal(0, p.Time(0).points + p.Time(1).points);
 		p.Aperta("a");
 		Assert.True(p.Ate(() => p.Estado == GameClass.InGameStates.InPlay, 2));
+		p.Roda(1);
+		p.Humano.timeToAnimate = true;	// nenhum saque antigo ficou esperando por este sinal
+		p.Roda(0.05f);
+		Assert.True(p.Humano.timeToAnimate);
 	}
 
 	[Fact]
@@ -99,6 +104,8 @@ public class SaqueERallyTests
 	{
 		Partida p = new Partida();
 		p.PontoPara(1);
+		TeamClass time1 = p.Time(1);
+		time1.manager[time1.charServing].timeToAnimate = true;	// sobra de um toque do rally
 		Assert.True(p.Ate(() => p.Estado == GameClass.InGameStates.CallService, 15));
 		Assert.Equal(1, GameClass.teamServing);
 		Assert.True(p.Ate(() => p.Estado == GameClass.InGameStates.InPlay, 3));
@@ -111,6 +118,9 @@ public class SaqueERallyTests
 	{
 		Partida p = new Partida();
 		p.Aperta("a");
+		Assert.True(p.Ate(() => p.Time(1).touchs == 1, 6));
+		// o parceiro vai para a posição 1 do novo voo, a zona que o toque dele usa
+		Assert.True(p.Ate(() => GameClass.zona == 1, 2));
 		Assert.True(p.Ate(() => p.Time(1).touchs >= 2, 6));
 		Assert.True(p.Ate(() => GameClass.lastCharTouch >= 2 && p.Bola.ballTransform.position.x < -0.5f, 6));
 		Assert.Equal(0, p.Time(0).touchs);
@@ -132,9 +142,36 @@ public class SaqueERallyTests
 	}
 
 	[Fact]
-	public void UmSegundoToqueSeguidoDoMesmoJogadorNaoMudaNada()
+	public void OBotaoDoHumanoEscolheToqueOuMancheteEOGatilhoDaquelaAcaoTocaNaBola()
 	{
 		Partida p = new Partida();
+		p.Aperta("a");
+		Assert.True(p.Ate(() => p.Estado == GameClass.InGameStates.InPlay, 2));
+		p.Bola.StopBall();
+		GameClass.lastCharTouch = 1;	// o parceiro já tocou
+		p.Time(0).touchs = 1;
+		Vector3 humano = p.Humano.transform.position;
+		p.Bola.ballTransform.position = humano + new Vector3(0, 2.8f, 0.3f);	// alta: toque
+		p.Aperta("s");
+		Assert.Equal(0, GameClass.lastCharTouch);
+		Assert.Equal(2, p.Time(0).touchs);
+
+		p.Roda(1);
+		p.Bola.StopBall();
+		GameClass.lastCharTouch = 1;
+		p.Time(0).touchs = 1;
+		humano = p.Humano.transform.position;
+		p.Bola.ballTransform.position = humano + new Vector3(0, 1, 0.4f);	// baixa: manchete
+		p.Aperta("s");
+		Assert.Equal(0, GameClass.lastCharTouch);
+		Assert.Equal(2, p.Time(0).touchs);
+	}
+
+	[Fact]
+	public void UmGatilhoQueNenhumaAcaoArmouOuUmSegundoToqueSeguidoDoMesmoJogadorNaoMudamNada()
+	{
+		Partida p = new Partida();
+		p.Humano.PlayerTriggered(0);	// a bola no gatilho do toque sem o jogador ter apertado
 		p.Aperta("a");
 		Assert.True(p.Ate(() => p.Time(1).touchs == 1, 6));
 		RENROFENController tocou = p.Time(1).manager[GameClass.lastCharTouch - 2];
