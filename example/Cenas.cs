@@ -70,7 +70,6 @@ public static class Cenas
 		}
 
 		// cenário
-		jogo.blackTexture = Textura();
 		jogo.rede = Novo("rede");
 		Clipes(jogo.rede.AddComponent<Animation>(), 1, "anim1", "anim2");
 		jogo.rede.AddComponent<RedeAnimation>();
@@ -179,7 +178,6 @@ public static class Cenas
 
 		// hexágonos com os nomes e os pontos
 		h.hexagonosPai = Novo("hexagonos", hud);
-		h.hexagonoTexture = Texturas(2);
 		h.hexagonosLeft = new GUITexture[4];
 		h.hexagonosRight = new GUITexture[4];
 		h.nomesLeft = new GUIText[4];
@@ -321,7 +319,6 @@ public static class Cenas
 		voo.particle = m.ballObject.AddComponent<ParticleEmitter>();
 		m.ballTransform = m.ballObject.transform;
 		m.ballShadow = Novo("sombraDaBola", bm);
-		m.baseCircle = Novo("circulo", bm);
 		m.somDeBomba = Som(Novo("somDeBomba", bm));
 		m.gemidos = Som(Novo("gemidos", bm));
 		m.ballTextures = Texturas(4);

@@ -1362,8 +1362,8 @@ public class RENROFENController : MonoBehaviour
 			StartCoroutine(PressSpecificButton(1, PlaceToShoot(Random.Range(1, 5), Random.Range(1, 5), GameClass.gameDifficulty)));
 		}
 		
-		// SacarDeNovo tira o serving: este saque acabou e o próximo começa outro.
-		while(!timeToAnimate && serving)
+		// SacarDeNovo tira o ballUp: este saque acabou e o próximo começa outro.
+		while(!timeToAnimate && ballUp)
 		{	
 			yield return true;	
 		}	

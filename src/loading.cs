@@ -92,7 +92,6 @@ public class loading : MonoBehaviour {
 			else
 			{
 				GameClass.maxRange = 6;
-				GameClass.maxMatchs = 6;
 			}
 			// The two players must differ, so player 2 is redrawn until it no longer matches
 			// player 1.
