@@ -48,7 +48,6 @@ namespace UnityEngine
             Screen.Reset();
             GUI.skin = null;
             QualitySettings.currentLevel = QualityLevel.Good;
-            Application.loadedLevel = 0;
         }
 
         public static void RegisterLevel(int index, Action build) => levels[index] = build;
@@ -271,7 +270,6 @@ namespace UnityEngine
                 if (!keep) DestroyNow(g);
             }
             Log("load " + index);
-            Application.loadedLevel = index;
             if (levels.TryGetValue(index, out var build))
             {
                 building = true;
@@ -350,7 +348,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static int loadedLevel { get; internal set; }
         public static void LoadLevel(int index) => Engine.RequestLoad(index);
         public static float GetStreamProgressForLevel(int levelIndex) => Engine.HasLevel(levelIndex) ? 1 : 0;
     }
