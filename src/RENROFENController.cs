@@ -313,6 +313,8 @@ public class RENROFENController : MonoBehaviour
 	public void StopReplay ()	{
 		replay.StopReplay ();
 		playingReplay = false;
+		// O ponto acabou: um toque esperado que não veio desiste e não pega o sinal do saque.
+		waitedTrigger = -1;
 		animation.Stop ();
 		animation.CrossFade("caindo",0.001f);
 	}
@@ -1010,12 +1012,15 @@ public class RENROFENController : MonoBehaviour
 	
 	IEnumerator PlayerToque(bool olharDupla, Vector3 duplaPos) 
 	{ 
-		// Waits for timeToAnimate, which the toque trigger meeting the ball brings. When duplaPos.y
-		// is below 1, the player turns toward the partner while the animation plays.
+		// Waits for timeToAnimate, which the toque trigger meeting the ball brings. Without the
+		// signal, the wait gives up once its trigger is no longer armed (another action, or the end
+		// of the point). When duplaPos.y is below 1, the player turns toward the partner while the
+		// animation plays.
 		waitedTrigger = 0;
-		while(timeToAnimate == false){
+		while(timeToAnimate == false && waitedTrigger == 0){
 			yield return true;
 		}
+		if(!timeToAnimate) yield break;
 		timeToAnimate = false;
 		animation.CrossFade("toque", 0.15f);
 		StartCoroutine(AjusteToque(duplaPos));
@@ -1074,9 +1079,10 @@ public class RENROFENController : MonoBehaviour
 	IEnumerator PlayerManchete(bool olharDupla, Vector3 duplaPos) 
 	{ 
 		waitedTrigger = 1;
-		while(timeToAnimate == false){
+		while(timeToAnimate == false && waitedTrigger == 1){
 				yield return true;
 			}
+		if(!timeToAnimate) yield break;
 		
 		animation.CrossFade("manchete", 0.15f);
 		StartCoroutine(AjusteManchete(duplaPos));

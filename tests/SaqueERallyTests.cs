@@ -168,6 +168,25 @@ public class SaqueERallyTests
 	}
 
 	[Fact]
+	public void UmToqueApertadoQueNaoVeioNaoPrendeOHumanoNoSaqueSeguinte()
+	{
+		Partida p = new Partida();
+		p.Aperta("a");
+		Assert.True(p.Ate(() => p.Estado == GameClass.InGameStates.InPlay, 2));
+		p.Roda(1);
+		p.Aperta("a");	// a bola vai para o outro lado: o toque fica esperando um gatilho que não vem
+		Assert.Equal(0, Partida.Campo<int>(p.Humano, "waitedTrigger"));
+		p.PontoPara(0);
+		Assert.True(p.Ate(() => p.Estado == GameClass.InGameStates.CallService && p.Humano.ballUp, 20));
+		p.Aperta("a");
+		Assert.True(p.Ate(() => p.Estado == GameClass.InGameStates.InPlay, 2));
+		Assert.True(p.Ate(() => !p.Humano.serving && !p.Humano.ballUp && !Partida.Campo<bool>(p.Humano, "changeJumpHeigth"), 3));
+		Vector3 antes = p.Humano.transform.position;
+		Inicio.Comanda("0.5 right");
+		Assert.True(Vector3.Distance(antes, p.Humano.transform.position) > 0.5f);
+	}
+
+	[Fact]
 	public void UmGatilhoQueNenhumaAcaoArmouOuUmSegundoToqueSeguidoDoMesmoJogadorNaoMudamNada()
 	{
 		Partida p = new Partida();
