@@ -18,7 +18,7 @@ public class HUD_Manager : MonoBehaviour {
 	//SWING STUFF
 	objectSwing replayScript;
 	objectSwing matchScript;
-	objectSwing pointScript;
+	public objectSwing pointScript;
 		
 	public RENROFENGameManager gameManager;
 	public GameObject hexagonosPai;

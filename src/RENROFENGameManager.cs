@@ -1276,7 +1276,7 @@ public partial class RENROFENGameManager : MonoBehaviour
             {
                 HUD_points[i].text = team[i].points.ToString();
                 Hex_text[i].text = team[i].points.ToString();
-                ((objectSwing)hud.pointObj.GetComponent("objectSwing")).nPoints[i] = team[i].points;
+                hud.pointScript.nPoints[i] = team[i].points;
             }
         }
     }
