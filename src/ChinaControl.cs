@@ -53,8 +53,9 @@ public class ChinaControl : MonoBehaviour {
 		}
 		
 		ultimoPonto = 1;
-		proximoPonto = 2;
-		direcao = 1;
+		// Com só dois pontos não há ponto 2: vai primeiro ao ponto 0 e volta.
+		proximoPonto = caminho.Length > 2 ? 2 : 0;
+		direcao = caminho.Length > 2 ? 1 : -1;
 		thisTransform.position = caminho[1];
         running = true;
 		

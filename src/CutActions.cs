@@ -204,7 +204,7 @@ public class CutActions : MonoBehaviour {
 	/// </summary>
 	IEnumerator Ponto2(){
 		playingAnimation=true;
-		Vector3 p = new Vector3(1,1,1);
+		Vector3 p = new Vector3(0,0,1);
 		Quaternion q = transform.rotation;
 		// Replaces the current rotation read just above; the target faces along (1, 0, -0.6) in
 		// world space.
@@ -217,8 +217,8 @@ public class CutActions : MonoBehaviour {
 			// speed 0 the rotation never changes.
 			thisTransform.rotation = Quaternion.Lerp(thisTransform.rotation, q, (speed*Time.deltaTime)/5);
 			time+=Time.deltaTime;
-			// Ends the turn once forward is within 10 degrees of q applied to (1,1,1), not of q's
-			// own forward direction.
+			// Ends the turn once forward is within 10 degrees of q's forward direction, q applied
+			// to (0,0,1).
 			if(Vector3.Angle(thisTransform.forward, q*p)<10){
 				ready=true;
 			}
@@ -237,7 +237,7 @@ public class CutActions : MonoBehaviour {
 	
 	IEnumerator Ponto4(){
 		playingAnimation = true;
-		Vector3 p = new Vector3(1,1,1);
+		Vector3 p = new Vector3(0,0,1);
 		Quaternion q = transform.rotation;
 		q = Quaternion.LookRotation(new Vector3(1,0,-0.6f));
 		float time = 0f;
@@ -261,7 +261,7 @@ public class CutActions : MonoBehaviour {
 	/// </summary>
 	IEnumerator Vitoria1(){
 		playingAnimation = true;
-		Vector3 p = new Vector3(1,1,1);
+		Vector3 p = new Vector3(0,0,1);
 		Quaternion q = transform.rotation;
 		q = Quaternion.LookRotation(new Vector3(1,0,-0.6f));
 		float time = 0f;
@@ -279,7 +279,7 @@ public class CutActions : MonoBehaviour {
 	
 	IEnumerator Vitoria2(){
 		playingAnimation = true;
-		Vector3 p = new Vector3(1,1,1);
+		Vector3 p = new Vector3(0,0,1);
 		Quaternion q = transform.rotation;
 		q = Quaternion.LookRotation(new Vector3(1,0,-0.6f));
 		float time = 0f;
@@ -297,7 +297,7 @@ public class CutActions : MonoBehaviour {
 	
 	IEnumerator Vitoria3(){
 		playingAnimation = true;
-		Vector3 p = new Vector3(1,1,1);
+		Vector3 p = new Vector3(0,0,1);
 		Quaternion q = transform.rotation;
 		q = Quaternion.LookRotation(new Vector3(1,0,-0.6f));
 		float time = 0f;
@@ -315,7 +315,7 @@ public class CutActions : MonoBehaviour {
 	
 	IEnumerator Vitoria4(){
 		playingAnimation = true;
-		Vector3 p = new Vector3(1,1,1);
+		Vector3 p = new Vector3(0,0,1);
 		Quaternion q = transform.rotation;
 		q = Quaternion.LookRotation(new Vector3(1,0,-0.6f));
 		float time = 0f;

@@ -558,7 +558,7 @@ public class HUD_Manager : MonoBehaviour {
 						if(players[2] != 6)
 							posicoes[2].pixelInset = new Rect(sine*xPos[players[2]].y*auxWidth, 0, -textureSizes[players[2]].x*auxWidth, textureSizes[players[2]].y*auxWidth);
 						else
-							posicoes[2].pixelInset = new Rect(sine*xPos[players[2]].y*auxWidth - textureSizes[players[2]].y*auxWidth + 31*auxWidth, 0, textureSizes[players[2]].x*auxWidth, textureSizes[players[2]].y*auxWidth);
+							posicoes[2].pixelInset = new Rect(sine*xPos[players[2]].y*auxWidth - textureSizes[players[2]].x*auxWidth + 31*auxWidth, 0, textureSizes[players[2]].x*auxWidth, textureSizes[players[2]].y*auxWidth);
 					}
 				else {
 					posicoes[1].pixelInset = new Rect(width - sine*xPos[players[1]].y, 0, textureSizes[players[1]].x, textureSizes[players[1]].y);
@@ -597,7 +597,7 @@ public class HUD_Manager : MonoBehaviour {
 			if(players[2] != 6)
 				posicoes[2].pixelInset = new Rect(xPos[players[2]].y*auxWidth, 0, -textureSizes[players[2]].x*auxWidth, textureSizes[players[2]].y*auxWidth);
 			else
-				posicoes[2].pixelInset = new Rect(xPos[players[2]].y*auxWidth - textureSizes[players[2]].y*auxWidth + 31*auxWidth, 0, textureSizes[players[2]].x*auxWidth, textureSizes[players[2]].y*auxWidth);
+				posicoes[2].pixelInset = new Rect(xPos[players[2]].y*auxWidth - textureSizes[players[2]].x*auxWidth + 31*auxWidth, 0, textureSizes[players[2]].x*auxWidth, textureSizes[players[2]].y*auxWidth);
 			
 			
 			if(players[3] != 6)
@@ -775,7 +775,7 @@ public class HUD_Manager : MonoBehaviour {
 				if(auxPlayer != 6)
 					posicoes[2].pixelInset = new Rect(sine*xPos[auxPlayer].y*auxWidth, 0, -textureSizes[auxPlayer].x*auxWidth, textureSizes[auxPlayer].y*auxWidth);
 				else
-					posicoes[2].pixelInset = new Rect(sine*xPos[auxPlayer].y*auxWidth - textureSizes[auxPlayer].y*auxWidth + 31*auxWidth, 0, textureSizes[auxPlayer].x*auxWidth, textureSizes[auxPlayer].y*auxWidth);
+					posicoes[2].pixelInset = new Rect(sine*xPos[auxPlayer].y*auxWidth - textureSizes[auxPlayer].x*auxWidth + 31*auxWidth, 0, textureSizes[auxPlayer].x*auxWidth, textureSizes[auxPlayer].y*auxWidth);
 				
 				
 			}else {
@@ -872,7 +872,7 @@ public class HUD_Manager : MonoBehaviour {
 				if(auxPlayer != 6)
 					posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux, 0, -textureSizes[auxPlayer].x*aux, textureSizes[auxPlayer].y*aux);
 				else
-					posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux - textureSizes[auxPlayer].y*aux + 31*aux, 0, textureSizes[auxPlayer].x*aux, textureSizes[auxPlayer].y*aux);
+					posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux - textureSizes[auxPlayer].x*aux + 31*aux, 0, textureSizes[auxPlayer].x*aux, textureSizes[auxPlayer].y*aux);
 			}
 		}
 		else {
@@ -1048,7 +1048,7 @@ public class HUD_Manager : MonoBehaviour {
 		rankingDerrota.pixelOffset = new Vector2(130, 263);
 		
 		players2 = true;
-		StartCoroutine(showUnblockedItems());
+		StartCoroutine("showUnblockedItems");
 	}
 	
 	IEnumerator showUnblockedItems() {
@@ -1076,6 +1076,7 @@ public class HUD_Manager : MonoBehaviour {
 	
 	public void SaiDerrotaScreen() {
 		maxTexture.enabled = true;
+		StopCoroutine("showUnblockedItems");
 		// Hides every unlock icon, including any the reveal coroutine has not reached yet.
 		for(int i = 0; i<itensDesbloqueados.Length; i++) {
 			itensDesbloqueados[i].enabled = false;
@@ -1189,7 +1190,7 @@ public class HUD_Manager : MonoBehaviour {
 				if(auxPlayer != 6)
 					posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 + auxMoveOut, 0, -textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
 				else
-					posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 - textureSizes[auxPlayer].y*aux2 + 31*aux2 + auxMoveOut, 0, textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
+					posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 - textureSizes[auxPlayer].x*aux2 + 31*aux2 + auxMoveOut, 0, textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
 			
 				auxPlayer = players[3];
 				if(auxPlayer != 6)
@@ -1222,7 +1223,7 @@ public class HUD_Manager : MonoBehaviour {
 			if(auxPlayer != 6)
 				posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 + auxMoveOut, 0, -textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
 			else
-				posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 - textureSizes[auxPlayer].y*aux2 + 31*aux2 + auxMoveOut, 0, textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
+				posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 - textureSizes[auxPlayer].x*aux2 + 31*aux2 + auxMoveOut, 0, textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
 		
 			auxPlayer = players[3];
 			if(auxPlayer != 6)
@@ -1270,7 +1271,7 @@ public class HUD_Manager : MonoBehaviour {
 				if(auxPlayer != 6)
 					posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 + mod, 0, -textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
 				else
-					posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 - textureSizes[auxPlayer].y*aux2 + 31*aux2 + mod, 0, textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
+					posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 - textureSizes[auxPlayer].x*aux2 + 31*aux2 + mod, 0, textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
 				
 				auxPlayer = players[3];
 				if(auxPlayer != 6)
@@ -1303,7 +1304,7 @@ public class HUD_Manager : MonoBehaviour {
 			if(auxPlayer != 6)
 				posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 + mod, 0, -textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
 			else
-				posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 - textureSizes[auxPlayer].y*aux2 + 31*aux2 + mod, 0, textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
+				posicoes[2].pixelInset = new Rect(xPos[auxPlayer].y*aux2 - textureSizes[auxPlayer].x*aux2 + 31*aux2 + mod, 0, textureSizes[auxPlayer].x*aux2, textureSizes[auxPlayer].y*aux2);
 			
 			auxPlayer = players[3];
 			if(auxPlayer != 6)

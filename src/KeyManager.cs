@@ -38,17 +38,16 @@ public class KeyManager : MonoBehaviour {
               if(Input.GetKey(up))
               {
                      // Ramps at 3 units per second, so full strength takes about a third of a
-                     // second; one step may overshoot 1 by up to a frame's increment before being
-                     // clamped on the next call.
+                     // second; the last step stops at 1.
                      if(Vaxis < 1)
-                            Vaxis += Time.deltaTime*3;
+                            Vaxis = Mathf.Min(Vaxis + Time.deltaTime*3, 1);
                      else
                             Vaxis = 1;
               }
               else if(Input.GetKey (down))
               {
                      if(Vaxis > -1)
-                            Vaxis -= Time.deltaTime*3;
+                            Vaxis = Mathf.Max(Vaxis - Time.deltaTime*3, -1);
                      else
                             Vaxis = -1;
               }
@@ -67,14 +66,14 @@ public class KeyManager : MonoBehaviour {
               if(Input.GetKey (right))
               {
                      if(Haxis < 1)
-                            Haxis += Time.deltaTime*3;
+                            Haxis = Mathf.Min(Haxis + Time.deltaTime*3, 1);
                      else
                             Haxis = 1;
               }
               else if(Input.GetKey (left))
               {
                      if (Haxis > -1)
-                            Haxis -= Time.deltaTime*3;
+                            Haxis = Mathf.Max(Haxis - Time.deltaTime*3, -1);
                      else
                             Haxis = -1;
               }

@@ -657,9 +657,8 @@ public partial class RENROFENBallManager : MonoBehaviour
         else
         {
           // Set height grows with incoming speed: 1.6 gives no bonus and 3.2 or more gives the
-          // full 2 units; for example 2.4 gives (0.8 / 3.2) * 2 = 0.5. Over that range the ratio
-          // only reaches 0.5, so the clamp to 1 comes from the upper branch.
-          num3 = (this.ball.angVelocity - 1.6f) / 3.2f;
+          // full 2 units; for example 2.4 gives (0.8 / 1.6) * 2 = 1.
+          num3 = (this.ball.angVelocity - 1.6f) / 1.6f;
         }
         num4 = UnityEngine.Random.Range(4.3f, 6.5f) + 2f * num3;
         break;

@@ -37,10 +37,10 @@ public class RENROFENCameraControl : MonoBehaviour {
 		//Variaveis de posicao dos players
 		float xBallSum = 0;
 		float zBallSum = 0;
-		float xMax = 0;
-		float xMin = 0;
-		float zMax = 0;
-		float zMin = 0;
+		float xMax = Mathf.NegativeInfinity;
+		float xMin = Mathf.Infinity;
+		float zMax = Mathf.NegativeInfinity;
+		float zMin = Mathf.Infinity;
 		for(int i=0; i < targetsArray.Length; i++){
 			//achar o xMax
 			if(targetsArray[i].position.x > xMax)

@@ -1488,12 +1488,12 @@ public class RENROFENController : MonoBehaviour
 		//volta a forca para baixo
 		SetFreeValue(false);
 		serving = false;
-		jumping = false;
 	
 		while(animation.IsPlaying("pulo") || animation.IsPlaying("caindo")) 
 		{
 			yield return true;
 		}
+		jumping = false;
 		thisTransform.position = new Vector3(thisTransform.position.x,-0.12f, thisTransform.position.z);
 		//finaliza o pulo
 		SetJumpingValue(false);
@@ -2166,6 +2166,11 @@ public class RENROFENController : MonoBehaviour
 	void checkPosition()
 	{
 		Vector3 pPos = transform.position;		
+		// A zero target counts as "no target" and is replaced by the current position, so the
+		// player stays where it is instead of walking to the court centre.
+		if(target == new Vector3(0,0,0)){
+			target = pPos;
+		}
 		// Keeps the AI target on its own half, at least 0.5 from the net line at x = 0. Right-side
 		// players stay at x >= 0.5 and left-side players at x <= -0.5.
 		if(rightSide){
@@ -2179,11 +2184,6 @@ public class RENROFENController : MonoBehaviour
 				target.x = -0.5f;
 			}
 		}
-		// A zero target counts as "no target" and is replaced by the current position, so the
-		// player stays where it is instead of walking to the court centre.
-		if(target == new Vector3(0,0,0)){
-			target = pPos;
-		}
 		// The line check only runs for position targets (dontGo). Ball targets set through go()
 		// skip it.
 		if(Time.time > timer && !isBallTarget){
@@ -2193,8 +2193,8 @@ public class RENROFENController : MonoBehaviour
 			RaycastHit hit;
 			if(Physics.Linecast(initialPoint,finalPoint, out hit)){
 				if(hit.collider.tag == "Player"){
-					target.x = hit.point.z;	
-					target.z = hit.point.x;
+					target.x = hit.point.x;	
+					target.z = hit.point.z;
 				}
 			}
 		}

@@ -2397,7 +2397,7 @@ public partial class RENROFENGameManager : MonoBehaviour
         {
             GameClass.inGameState = GameClass.InGameStates.Stoped;
 
-            for (int i = 0; i < 1; i++)
+            for (int i = 0; i < 2; i++)
             {
                 team[i].touchs = 0;
             }
@@ -3154,10 +3154,9 @@ public partial class RENROFENGameManager : MonoBehaviour
         if (GameClass.inGameState == GameClass.InGameStates.InPlay)
         {
 
-            // These loops run only for i = 0 and j = 0.
-            for (int i = 0; i < 1; i++)
+            for (int i = 0; i < 2; i++)
             {
-                for (int j = 0; j < 1; j++)
+                for (int j = 0; j < 2; j++)
                 {
                     team[i].manager[j].b_Chegou = false;
                     team[i].b_cheguei[j] = false;
@@ -3196,8 +3195,8 @@ public partial class RENROFENGameManager : MonoBehaviour
         float Distance0 = Vector3.Distance(ballManager.ball.positions[1], team[teamToGo].tTransform[0].position);
         float Distance1 = Vector3.Distance(ballManager.ball.positions[1], team[teamToGo].tTransform[1].position);
 		
-		int tryQuad1 = 3;
-		int tryQuad2 = 3;
+		int tryQuad1 = 1;
+		int tryQuad2 = 1;
 		             
         float size = Vector3.Distance(ballManager.ball.positions[2], team[teamToGo].tTransform[0].position);
 

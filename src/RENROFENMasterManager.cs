@@ -141,8 +141,9 @@ public class RENROFENMasterManager : MonoBehaviour {
 		if(isPaused){}
 
 			
-		// Escape toggles the pause flag.
-		if (Input.GetKeyDown(KeyCode.Escape)){
+		// Escape toggles the pause flag, once a frame: OnGUI runs several times per frame, and
+		// only once for the repaint.
+		if (Event.current.type == EventType.Repaint && Input.GetKeyDown(KeyCode.Escape)){
 			if(!isPaused){
 				isPaused = true;
 			}else{

@@ -112,7 +112,7 @@ public class cameraHUD : MonoBehaviour {
 		}
 		
 		x = 1.3f;
-		myScale = 0.3f;
+		myScale = 0.2f;
 		
 		logotipoTransform.position = camera.ScreenToWorldPoint(new Vector3(screenWidth*x, screenHeight*0.9f, camera.nearClipPlane + 1));
 		logotipoTransform.localScale = new Vector3(myScale, myScale, myScale);

@@ -87,6 +87,7 @@ public class carsManager : MonoBehaviour {
                 //chegou no ultimo ponto
                 if (Vector3.Distance(transform.position, caminho[nextPoint]) <= distanceToTurn * 2)
                 {
+                    turning = true;
                     StartCoroutine(Initialize());
                 }
 

@@ -28,6 +28,20 @@ public class CenarioTests
 	}
 
 	[Fact]
+	public void NoFimDoCaminhoOCarroVoltaAoComecoUmaVezSo()
+	{
+		Partida p = new Partida();
+		GameObject carro = GameObject.Find("carro0");
+		carsManager c = (carsManager)carro.GetComponent("carsManager");
+		Vector3 fim = c.caminho[c.caminho.Length - 1];
+		Assert.True(p.Ate(() => Vector3.Distance(carro.transform.position, fim) < 3, 70));
+		Assert.True(p.Ate(() => carro.transform.position == c.caminho[0], 12));
+		// uma volta só: depois de partir, nenhuma volta atrasada o para de novo no começo
+		Assert.True(p.Ate(() => c.running, 11));
+		Assert.False(p.Ate(() => !c.running, 5));
+	}
+
+	[Fact]
 	public void OAviaoPassaPelosObjetivosVoltaAoInicioOuSeRetira()
 	{
 		Partida p = new Partida();
@@ -56,6 +70,14 @@ public class CenarioTests
 		p.Roda(0.05f);
 		Assert.Equal("Bolada", Partida.Campo<object>(china, "chinaState").ToString());
 		Assert.True(espectador.animation.IsPlaying("bolada"));
+
+		// com só dois pontos no caminho ele também anda
+		GameObject outro = (GameObject)Object.Instantiate(espectador);
+		((ChinaControl)outro.GetComponent("ChinaControl")).caminho = new Vector3[] { new Vector3(-8, 0, 12), new Vector3(-3, 0, 12) };
+		p.Roda(0.05f);
+		Assert.Equal(-3, outro.transform.position.x);
+		Assert.True(p.Ate(() => outro.transform.position.x < -4, 40));
+		Assert.False(p.Escreveu("exception"));
 	}
 
 	[Fact]
@@ -94,9 +116,14 @@ public class CenarioTests
 		Partida p = new Partida();
 		RENROFENCameraControl controle = (RENROFENCameraControl)p.Jogo.gameCams[0].GetComponent("RENROFENCameraControl");
 		p.Roda(3);
-		float min = 0, max = 0;
+		float min = Mathf.Infinity, max = Mathf.NegativeInfinity;
 		foreach (Transform t in controle.playersArray) { min = Mathf.Min(min, t.position.x); max = Mathf.Max(max, t.position.x); }
 		Assert.Equal((min + max) / 2, controle.pointToLook.position.x, 0);
+		// todos do mesmo lado da origem: o meio é o deles, não o da origem
+		for (int i = 0; i < 4; i++) controle.playersArray[i] = new GameObject("alvo" + i) { transform = { position = new Vector3(2 + i, 0, 1 + i) } }.transform;
+		p.Roda(3);
+		Assert.Equal(3.5f, controle.pointToLook.position.x, 1);
+		Assert.Equal(2.5f, controle.pointToLook.position.z, 1);
 
 		p.PontoPara(0);
 		Assert.True(p.Ate(() => p.Escreveu("show replay"), 10));

@@ -20,6 +20,15 @@ public class PontosTests
 		Assert.True(p.Ate(() => p.Estado == GameClass.InGameStates.CallService, 15));
 		Assert.Equal(0, GameClass.teamServing);
 		Assert.False(p.Escreveu("exception"));
+
+		// as comemorações que viram o personagem antes do clipe (ponto2, ponto4 e as vitórias) o tocam
+		CutActions c = p.Time(1).cutActions[1];
+		foreach (int i in new[] { 6, 8, 9, 10, 11, 12 })
+		{
+			c.PlayStaticCutAction(i);
+			string clipe = i < 9 ? "ponto" + (i - 4) : "vitoria" + (i - 8);
+			Assert.True(p.Ate(() => c.animation.IsPlaying(clipe), 4), clipe);
+		}
 	}
 
 	[Fact]
@@ -238,6 +247,12 @@ public class PontosTests
 		Assert.Same(r.rolloverTexture, p.Hud.maxTexture.texture);
 		Assert.True(Engine.Hover(null));
 		Assert.Same(r.normalTexture, p.Hud.maxTexture.texture);
+
+		// em tela cheia, o retrato do secreto (6) no lugar 2 do versus acaba onde acabaria um retrato espelhado
+		Assert.True(Engine.Click("telaCheia"));
+		p.Hud.EntraVersus(0, 6, 1, 2, false);
+		float escala = Screen.currentResolution.width / 906f, direita = (Partida.Campo<Vector2[]>(p.Hud, "xPos")[6].y + 31) * escala;
+		Assert.True(p.Ate(() => Mathf.Abs(p.Hud.posicoes[2].pixelInset.x + p.Hud.posicoes[2].pixelInset.width - direita) < 0.5f, 3));
 	}
 
 	[Fact]

@@ -127,6 +127,40 @@ public class SaqueERallyTests
 	}
 
 	[Fact]
+	public void GoTeamMandaODoTimeAoPontoDoVooMaisPertoDele()
+	{
+		Partida p = new Partida();
+		TeamClass time = p.Time(1);
+		time.quadrantes[0] = 1;
+		time.quadrantes[1] = 2;
+		Vector3[] pontos = p.Bola.ball.positions;
+		for (int i = 0; i < pontos.Length; i++) pontos[i] = new Vector3(100, 0, 100);
+		pontos[1] = (time.tTransform[0].position + time.tTransform[1].position) * 0.5f;
+		Partida.Chama(p.Jogo, "GoTeam", 1);
+		Assert.Equal(1, GameClass.zona);
+	}
+
+	[Fact]
+	public void OComputadorSemAlvoFicaOndeEstaEUmJogadorNoCaminhoOParaAntesDele()
+	{
+		Partida p = new Partida();
+		RENROFENController ia = p.Time(1).manager[0];
+		Vector3 onde = ia.transform.position;
+		ia.target = Vector3.zero;
+		Partida.Chama(ia, "checkPosition");
+		Assert.Equal(onde, ia.target);
+
+		GameObject outro = new GameObject("outro");
+		outro.tag = "Player";
+		outro.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+		outro.transform.position = onde + new Vector3(0, 1, -2);
+		ia.target = onde + new Vector3(0, 0, -4);
+		Partida.Chama(ia, "checkPosition");
+		Assert.Equal(onde.x, ia.target.x, 3);
+		Assert.Equal(onde.z - 1.5f, ia.target.z, 3);
+	}
+
+	[Fact]
 	public void OHumanoTocaNaBolaNumRally()
 	{
 		Partida p = new Partida();

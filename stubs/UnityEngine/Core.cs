@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -194,6 +195,15 @@ namespace UnityEngine
             co.Advance();
             return co;
         }
+
+        public Coroutine StartCoroutine(string methodName) =>
+            StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+
+        // Stops this behaviour's coroutines of that method.
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var co in Engine.coroutines) if (ReferenceEquals(co.owner, this) && co.method == methodName) co.done = true;
+        }
     }
 
     public enum Space { World = 0, Self = 1 }
@@ -280,7 +290,7 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         readonly IEnumerator routine;
-        readonly string method;
+        internal readonly string method;
         internal bool done;
         long frame;
         double until = -1;

@@ -352,6 +352,15 @@ namespace UnityEngine
             text != null && text.Length > maxLength ? text.Substring(0, maxLength) : text;
     }
 
+    public enum EventType { Repaint = 7 }
+
+    // The frame loop calls OnGUI once a frame, as its repaint pass.
+    public sealed class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type => EventType.Repaint;
+    }
+
     public class GUIElement : Behaviour { }
 
     public sealed class GUITexture : GUIElement
