@@ -54,8 +54,8 @@ public class ChinaControl : MonoBehaviour {
 		
 		ultimoPonto = 1;
 		// Com só dois pontos não há ponto 2: vai primeiro ao ponto 0 e volta.
-		proximoPonto = caminho.Length > 2 ? 2 : 0;
 		direcao = caminho.Length > 2 ? 1 : -1;
+		proximoPonto = ultimoPonto + direcao;
 		thisTransform.position = caminho[1];
         running = true;
 		
