@@ -18,8 +18,9 @@ public class billboard : MonoBehaviour
 	void Update()
 	{
 		// The look point keeps this object's own y, so it only turns about the vertical axis.
+		// inverseZ looks at the camera's mirror point instead, so the z axis points away from it.
 		if(inverseZ)
-			transform.LookAt(new Vector3(cameraToLook.position.x, transform.position.y, cameraToLook.position.z));
+			transform.LookAt(new Vector3(2 * transform.position.x - cameraToLook.position.x, transform.position.y, 2 * transform.position.z - cameraToLook.position.z));
 		else
 			transform.LookAt(new Vector3(cameraToLook.position.x, transform.position.y, cameraToLook.position.z));
 	}
